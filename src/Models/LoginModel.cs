@@ -1,0 +1,20 @@
+using System.Web;
+using System.ComponentModel.DataAnnotations;
+
+namespace ProjectManageMobile.Models
+{
+    public class LoginModel
+    {
+        [Required]
+        [Display(Name = "User name")]
+        public string UserName { get; set; }
+
+        [Required]
+        [DataType(DataType.Password)]
+        [Display(Name = "Password")]
+        public string Password { get; set; }
+
+        [Display(Name = "Remember me?")]
+        public bool RememberMe { get; set; }
+    }
+}
