@@ -1,6 +1,6 @@
 using System.Web.Http;
 using Unity.WebApi;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using ProjectManageApp.Data.Infrastructure;
 using ProjectManageApp.Service;

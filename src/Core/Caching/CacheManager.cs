@@ -1,0 +1,10 @@
+namespace ProjectManageApp.Core.Caching
+{
+    public interface ICacheManager
+    {
+    }
+
+    public class CacheManager : ICacheManager
+    {
+    }
+}

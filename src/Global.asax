@@ -1,0 +1,1 @@
+<%@ Application Inherits="ProjectManageMobile.MvcApplication" Language="C#" %>

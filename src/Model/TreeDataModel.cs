@@ -1,0 +1,9 @@
+namespace ProjectManageApp.Model
+{
+    public class TreeDataModel
+    {
+        public string id { get; set; }
+        public string pId { get; set; }
+        public string name { get; set; }
+    }
+}
