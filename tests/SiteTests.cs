@@ -83,6 +83,7 @@ public class SiteTests
         var entry = Call(client, "GetDetail", new { id = "L1", detailId = "LD1b" });
         Assert.Equal(new[] { "W3", "2.5", "True", "extra", "2026-01-01" },
             new[] { "sGuidtWorkOrder", "nHoursCount", "bOvertime", "sLogText", "CreateDate" }.Select(n => Text(entry, n)));
+        Assert.Equal(HttpStatusCode.Forbidden, LoggedOn("李四").PostAsJsonAsync("api/WorkLog/GetDetail/post", new { id = "L1" }).Result.StatusCode);
     }
 
     [Fact]
@@ -123,6 +124,7 @@ public class SiteTests
         string log = Text(first, "WorkLogId");
         var second = Save(client, log, "", 2);
         Assert.Equal(log, Text(second, "WorkLogId"));
+        Assert.Equal("无权删除", Text(Call(LoggedOn("李四"), "DeleteWorkLogs", new { id = log, detailId = Text(first, "WorkLogDetailId") }), "Message"));
 
         Call(client, "DeleteWorkLogs", new { id = log, detailId = Text(first, "WorkLogDetailId") });
         Assert.Equal(log, Text(Call(client, "GetDetail", new { id = log, detailId = Text(second, "WorkLogDetailId") }), "sGuidWorkLog"));

@@ -120,6 +120,10 @@ namespace ProjectManageMobile.Controllers
             else
             {
                 var worklog = workLogService.GetWorkLogById(workLogDetailQueryParamet.id);
+                if (worklog.sNametBaseEmployee != (string)HttpContext.Current.Session["UserName"])
+                {
+                    throw new HttpResponseException(System.Net.HttpStatusCode.Forbidden);
+                }
                 result.sGuidtBaseDepartment = worklog.sGuidtBaseDepartment;
                 result.sNametBaseDepartment = worklog.sNametBaseDepartment;
                 result.sGuidtBaseDepartmentSub = worklog.sGuidtBaseDepartmentSub;
@@ -129,7 +133,7 @@ namespace ProjectManageMobile.Controllers
                 result.CreateDate = worklog.dCreateDate.ToString("yyyy-MM-dd");
                 result.sGuidWorkLog = worklog.sGuid;
                 
-                if (worklog.tWorkLogDetails.Count == 0)
+                if (!worklog.tWorkLogDetails.Any(o => o.sGuid == workLogDetailQueryParamet.detailId))
                 {
                     result.nHoursCount = 8;
                     result.bOvertime = false;
@@ -182,6 +186,11 @@ namespace ProjectManageMobile.Controllers
         [HttpPost]
         public Result DeleteWorkLogs(WorkLogDetailQueryParamet workLogDetailQueryParamet)
         {
+            var worklog = workLogService.GetWorkLogById(workLogDetailQueryParamet.id);
+            if (worklog.sNametBaseEmployee != (string)HttpContext.Current.Session["UserName"] || !worklog.tWorkLogDetails.Any(o => o.sGuid == workLogDetailQueryParamet.detailId))
+            {
+                return new Result { IsSuccess = false, Message = "无权删除" };
+            }
             this.workLogDetailService.DeleteDetailById(workLogDetailQueryParamet.detailId);
             //判断是否为空
             var count = workLogService.GetWorkLogById(workLogDetailQueryParamet.id).tWorkLogDetails.Count();
