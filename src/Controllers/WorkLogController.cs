@@ -51,10 +51,10 @@ namespace ProjectManageMobile.Controllers
             WorkLogDetailResult result;
             if (list != null)
             {
-                decimal pg = decimal.Parse(total.ToString()) / 10;
+                decimal pg = (decimal)total / pageSize;
                 result = new WorkLogDetailResult
                 {
-                    pages = int.Parse(Math.Ceiling(pg).ToString()),
+                    pages = (int)Math.Ceiling(pg),
                     workLogDetails = list.Select(a => new WorkLogDetail
                     {
                         sGuid = a.workLogDetails == null ? string.Empty : a.workLogDetails.sGuid,
@@ -146,7 +146,7 @@ namespace ProjectManageMobile.Controllers
                 {
 
                     var detail = worklog.tWorkLogDetails.Where(o => o.sGuid == workLogDetailQueryParamet.detailId).FirstOrDefault();
-                    result.nHoursCount = double.Parse(detail.nHoursCount.ToString());
+                    result.nHoursCount = (double)detail.nHoursCount;
                     result.bOvertime = detail.bOvertime;
                     result.sGuidtWorkOrder = detail.sGuidtWorkOrder;
                     result.sNametWorkOrder = detail.sNametWorkOrder;
@@ -164,8 +164,7 @@ namespace ProjectManageMobile.Controllers
         public IEnumerable<object> GetWorkOrderByEmployee()
         {
             var session = HttpContext.Current.Session;
-            var result = workOrderService.GetWorkOrderByEmployee(session["UserName"].ToString()).ToList();
-            return result;
+            return workOrderService.GetWorkOrderByEmployee(session["UserName"].ToString()).ToList();
         }
         /// <summary>
         ///  保存
@@ -201,10 +200,9 @@ namespace ProjectManageMobile.Controllers
             return new Result { IsSuccess = true, Message = "删除成功" };
         }
         [HttpPost]
-        public List<ProjectManageApp.Model.TreeDataModel> GetEmpList()
+        public List<TreeDataModel> GetEmpList()
         {
-            var datas = this.baseDepartmentService.GetDeptEmpList().Cast<TreeDataModel>().ToList();
-            return datas;
+            return this.baseDepartmentService.GetDeptEmpList().ToList();
         }
     }
 }
