@@ -20,18 +20,18 @@ namespace ProjectManageMobile.Controllers
         {
             try
             { 
-                tBaseOperator m = userInfoManageService.GetBaseOperatorByNamePassWord(accountQueryParamet.username, accountQueryParamet.password);
-                if (m == null)
+                tBaseOperator baseOperator = userInfoManageService.GetBaseOperatorByNamePassWord(accountQueryParamet.username, accountQueryParamet.password);
+                if (baseOperator == null)
                 {
                     return new Result { IsSuccess = false, Message = "用户名或密码错误" };
                 }
-                if (!m.bValid)
+                if (!baseOperator.bValid)
                 {
                     return new Result { IsSuccess = false, Message = "您的账号已被禁用，请联系管理员" };
                 }
-                FormsAuthentication.SetAuthCookie(m.sGuid, false);
+                FormsAuthentication.SetAuthCookie(baseOperator.sGuid, false);
                 var session = HttpContext.Current.Session;
-                session["UserName"] = m.sName;
+                session["UserName"] = baseOperator.sName;
                 return new Result { IsSuccess = true, Message = "登陆成功" };
 
             }

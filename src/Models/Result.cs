@@ -9,7 +9,7 @@ namespace ProjectManageMobile.Models
 
         private string workLogId;
 
-        private string details;
+        private string workLogDetailId;
 
         public Result()
         {
@@ -39,8 +39,8 @@ namespace ProjectManageMobile.Models
 
         public string WorkLogDetailId
         {
-            get { return details; }
-            set { details = value; }
+            get { return workLogDetailId; }
+            set { workLogDetailId = value; }
         }
     }
 }
